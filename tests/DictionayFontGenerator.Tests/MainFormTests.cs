@@ -219,14 +219,15 @@ namespace DictionayFontGenerator.Tests
 
             Assert.Single(Generate(OutputFolder));
 
-            foreach (string file in Directory.GetFiles(OutputFolder))
+            string[] files = Directory.GetFiles(OutputFolder);
+            Assert.Equal(2, files.Length);
+            foreach (string file in files)
             {
-                Process gcc = Process.Start(new ProcessStartInfo("gcc", "-c -o /dev/null \"" + file + "\"") { UseShellExecute = false, RedirectStandardError = true });
+                Process gcc = Process.Start(new ProcessStartInfo("gcc", "-c -o \"" + file + ".o\" \"" + file + "\"") { UseShellExecute = false, RedirectStandardError = true });
                 string errors = gcc.StandardError.ReadToEnd();
                 gcc.WaitForExit();
                 Assert.True(gcc.ExitCode == 0, file + ": " + errors);
             }
-            Assert.Equal(2, Directory.GetFiles(OutputFolder).Length);
         }
     }
 }
