@@ -74,6 +74,14 @@ namespace DictionayFontGenerator.Tests
             return Press("GenerateButton");
         }
 
+        static readonly string[] Languages = { "En", "Cn", "Jp", "Kr" };
+
+        // the language columns' letters, as "F G H I"
+        string Columns()
+        {
+            return string.Join(" ", Languages.Select(language => Get<TextBox>(language + "ColumnTextBox").Text));
+        }
+
         static string[] Cells(DataGridView grid)
         {
             return ((DataView)grid.DataSource).Cast<DataRowView>().Select(row => row[0].ToString()).ToArray();
@@ -87,7 +95,7 @@ namespace DictionayFontGenerator.Tests
             Assert.Equal(new object[] { "EXP", "GRX", "MDX600" }, products.Items.Cast<object>());
             Assert.Equal("EXP", products.SelectedItem);
             Assert.Equal("string", Get<TextBox>("SheetNameTextBox").Text);
-            Assert.Equal("F G H I", string.Join(" ", new[] { "En", "Cn", "Jp", "Kr" }.Select(l => Get<TextBox>(l + "ColumnTextBox").Text)));
+            Assert.Equal("F G H I", Columns());
             Assert.Equal("\\DictAsian.c", Get<string>("DictFileName_c"));
             Assert.Contains("DictAsian.c", Get<string>("DictCodeHeader1"));
         }
@@ -100,7 +108,7 @@ namespace DictionayFontGenerator.Tests
             Get<ComboBox>("comboBoxProduct").SelectedItem = product;
 
             Assert.Equal("strings", Get<TextBox>("SheetNameTextBox").Text);
-            Assert.Equal(columns, string.Join(" ", new[] { "En", "Cn", "Jp", "Kr" }.Select(l => Get<TextBox>(l + "ColumnTextBox").Text)));
+            Assert.Equal(columns, Columns());
             Assert.Equal("\\DatDictAsian.c", Get<string>("DictFileName_c"));
             Assert.Equal("\\DatFont12x16.c", Get<string>("FontFileName"));
             Assert.Equal(offsetType, Get<int>("OffsetType"));
@@ -211,10 +219,10 @@ namespace DictionayFontGenerator.Tests
             Open();
             Get<ComboBox>("comboBoxProduct").SelectedItem = product;
             Get<TextBox>("SheetNameTextBox").Text = "string";
-            foreach (string language in new[] { "En", "Cn", "Jp", "Kr" })
+            for (int i = 0; i < Languages.Length; i++)
             {
-                Get<TextBox>(language + "ColumnTextBox").Text = "FGHI"["EnCnJpKr".IndexOf(language) / 2].ToString();
-                Get<CheckBox>(language + "CheckBox").Checked = languages.Contains(language);
+                Get<TextBox>(Languages[i] + "ColumnTextBox").Text = "FGHI"[i].ToString();
+                Get<CheckBox>(Languages[i] + "CheckBox").Checked = languages.Contains(Languages[i]);
             }
 
             Assert.Single(Generate(OutputFolder));
