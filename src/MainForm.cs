@@ -860,7 +860,7 @@ namespace DictionayFontGenerator
             
             string OffsetsSource = "";          //the source string of the dictionary pointers table
             string ItemsSource = "";            //the items sequence in dictionary
-            int WordMacApO = 0;                 //the memory address offset in double byte width
+            int ItemOffset = 0;                 //the memory address offset in double byte width
             int TotalChars = 0;                 //the total char count not include ASCII char in all D. strings;
 
             try
@@ -953,10 +953,10 @@ namespace DictionayFontGenerator
                         char[] EnChars = EnItems[n].ToCharArray();
 
                         //write disctionary pointers table                      
-                        OffsetsSource += "\t" + WordMacApO + ", //" + Ids[n] + "\r\n";
+                        OffsetsSource += "\t" + ItemOffset + ", //" + Ids[n] + "\r\n";
 
                         //write description string
-                        ItemsSource += "\r\n\t// " + WordMacApO + "  " + Ids[n] + "\r\n\t";
+                        ItemsSource += "\r\n\t// " + ItemOffset + "  " + Ids[n] + "\r\n\t";
                         for (int m = 0; m < EnChars.Length - 1; m++)
                         {
                             if (EnChars[m] <= 128)
@@ -972,7 +972,7 @@ namespace DictionayFontGenerator
                         ItemsSource += " 0, // AP En";
 
                         //next sentence start address
-                        WordMacApO += EnItems[n].Length * OffsetType; 
+                        ItemOffset += EnItems[n].Length * OffsetType; 
                     }                    
                     OffsetsSource += "};\r\n";
                     TotalChars += EnglishSet.Length;
@@ -1019,10 +1019,10 @@ namespace DictionayFontGenerator
                         char[] chars = CnItems[n].ToCharArray();
 
                         //write disctionary pointers table                         
-                        OffsetsSource += "\t" + WordMacApO + ", //" + Ids[n] + "\r\n";
+                        OffsetsSource += "\t" + ItemOffset + ", //" + Ids[n] + "\r\n";
 
                         //write description string
-                        ItemsSource += "\r\n\t// " + WordMacApO + "  " + Ids[n] + "\r\n\t";
+                        ItemsSource += "\r\n\t// " + ItemOffset + "  " + Ids[n] + "\r\n\t";
                         for (int m = 0; m < chars.Length - 1; m++)
                         {
                             if (chars[m] <= 128)
@@ -1036,7 +1036,7 @@ namespace DictionayFontGenerator
                             ItemsSource += ", ";
                         }
                         ItemsSource += " 0, // Cn";
-                        WordMacApO += CnItems[n].Length * OffsetType;
+                        ItemOffset += CnItems[n].Length * OffsetType;
                     }
                     OffsetsSource += "};\r\n";
                     TotalChars += ChineseSet.Length;
@@ -1084,10 +1084,10 @@ namespace DictionayFontGenerator
                         char[] chars = JpItems[n].ToCharArray();
 
                         //write disctionary pointers table                         
-                        OffsetsSource += "\t" + WordMacApO + ", //" + Ids[n] + "\r\n";
+                        OffsetsSource += "\t" + ItemOffset + ", //" + Ids[n] + "\r\n";
 
                         //write description string
-                        ItemsSource += "\r\n\t// " + WordMacApO + "  " + Ids[n] + "\r\n\t";
+                        ItemsSource += "\r\n\t// " + ItemOffset + "  " + Ids[n] + "\r\n\t";
                         for (int m = 0; m < chars.Length - 1; m++)
                         {
                             if (chars[m] <= 128)
@@ -1101,7 +1101,7 @@ namespace DictionayFontGenerator
                             ItemsSource += ", ";
                         }
                         ItemsSource += " 0, // Jp";
-                        WordMacApO += JpItems[n].Length * OffsetType;
+                        ItemOffset += JpItems[n].Length * OffsetType;
                     }
                     OffsetsSource += "};\r\n";
                     TotalChars += JapaneseSet.Length;
@@ -1125,15 +1125,15 @@ namespace DictionayFontGenerator
                     conn.Open();
                     OleDbCommand command = new OleDbCommand(query, conn);
 
-                    OleDbDataReader reader24 = command.ExecuteReader();
+                    OleDbDataReader reader = command.ExecuteReader();
 
-                    string StringKr = "";
+                    string stringKr = "";
                     
                     //gather every item of Korean dictionary.
 
-                    while (reader24.Read())
+                    while (reader.Read())
                     {                                        
-                        StringKr += reader24.GetValue(0).ToString() + "\r\n";
+                        stringKr += reader.GetValue(0).ToString() + "\r\n";
                     }
 
                     
@@ -1141,10 +1141,10 @@ namespace DictionayFontGenerator
                     OffsetsSource += KrOffsetHeader;
                     //abstract the characters not in ascii code zone 
 
-                    this.KoreanSet = AbstractNotASCIISet(StringKr.ToCharArray());
+                    this.KoreanSet = AbstractNotASCIISet(stringKr.ToCharArray());
                     Log("Korean Abstracted characters", KoreanSet);
 
-                    string[] KrItems = StringKr.Split('\n');
+                    string[] KrItems = stringKr.Split('\n');
 
                     ItemsSource += "\r\n\r\n\r\n\t/*********** Korean ***********/\r\n\r\n";
                     for (int n = 0; n < KrItems.Length -1; n++)
@@ -1152,10 +1152,10 @@ namespace DictionayFontGenerator
                         char[] chars = KrItems[n].ToCharArray();
 
                         //write disctionary pointers table                         
-                        OffsetsSource += "\t" + WordMacApO + ", //" + Ids[n] + "\r\n";
+                        OffsetsSource += "\t" + ItemOffset + ", //" + Ids[n] + "\r\n";
 
                         //write description string
-                        ItemsSource += "\r\n\t// " +WordMacApO + "  " + Ids[n] + "\r\n\t";
+                        ItemsSource += "\r\n\t// " +ItemOffset + "  " + Ids[n] + "\r\n\t";
                         for (int m = 0; m < chars.Length - 1; m++)
                         {
                             if (chars[m] <= 128)
@@ -1169,7 +1169,7 @@ namespace DictionayFontGenerator
                             ItemsSource += ", ";
                         }
                         ItemsSource += " 0, //Kr";
-                        WordMacApO += KrItems[n].Length * OffsetType;
+                        ItemOffset += KrItems[n].Length * OffsetType;
                     }
                     OffsetsSource += "};\r\n";
                 }
