@@ -1193,7 +1193,7 @@ namespace DictionayFontGenerator
                 Graphics CharG12x16 = Graphics.FromImage(FontChar12x16);
                 SolidBrush mysolidbr = new SolidBrush(Color.Black);
 
-                int TotalStrings12x16 = 0;
+                int TotalChars12x16 = 0;
                 //English                
                 if (EnCheckBox.Checked)
                 {
@@ -1202,7 +1202,7 @@ namespace DictionayFontGenerator
 
                     Font _12x16font = new Font("MS Gothic", 9, FontStyle.Regular);
                     Log("English 12x16 characters count", this.EnglishSet.Length.ToString());
-                    TotalStrings12x16 += this.EnglishSet.Length;
+                    TotalChars12x16 += this.EnglishSet.Length;
 
                     char[] drawString = this.EnglishSet.ToCharArray();
                     //draw every full character and output its bit map code
@@ -1213,37 +1213,37 @@ namespace DictionayFontGenerator
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
 
                             //output the line code
                             for (int p = 0; p < 8; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
                             //output the line code
                             for (int p = 8; p < 16; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         OutFontFile.Write("\r\n");
@@ -1261,7 +1261,7 @@ namespace DictionayFontGenerator
                     //DrawChinese                    
                     Font _12x16CnFont = new Font("Microsoft Sans Serif", 9, FontStyle.Regular);
                     Log("Chinese 12x16 characters count", ChineseSet.Length.ToString());
-                    TotalStrings12x16 += this.ChineseSet.Length;
+                    TotalChars12x16 += this.ChineseSet.Length;
 
                     char[] drawString = this.ChineseSet.ToCharArray();
                     //draw every full character and output its bit map code
@@ -1278,37 +1278,37 @@ namespace DictionayFontGenerator
                         }
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
                             //output the line code
                             for (int p = 0; p < 8; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
 
                             //output the line code
                             for (int p = 8; p < 16; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
                         OutFontFile.Write("\r\n");
                     }
@@ -1322,7 +1322,7 @@ namespace DictionayFontGenerator
                     //DarwJapanes                    
                     Font _12x16Font = new Font("MS Gothic", 9, FontStyle.Regular);
                     Log("Japanese 12x16 characters count", JapaneseSet.Length.ToString());
-                    TotalStrings12x16 += this.JapaneseSet.Length;
+                    TotalChars12x16 += this.JapaneseSet.Length;
 
                     char[] drawString = this.JapaneseSet.ToCharArray();
                     //draw every full character and output its bit map code
@@ -1333,36 +1333,36 @@ namespace DictionayFontGenerator
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
                             //output the line code
                             for (int p = 0; p < 8; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
                             //output the line code
                             for (int p = 8; p < 16; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         OutFontFile.Write("\r\n");
@@ -1376,7 +1376,7 @@ namespace DictionayFontGenerator
                     //DrawKorean                    
                     Font _12x16Font = new Font("Dotum", 9, FontStyle.Regular);
                     Log("Korean 12x16 characters count", KoreanSet.Length.ToString());
-                    TotalStrings12x16 += this.KoreanSet.Length;
+                    TotalChars12x16 += this.KoreanSet.Length;
 
                     char[] drawString = this.KoreanSet.ToCharArray();
                     //draw every full character and output its bit map code
@@ -1387,44 +1387,44 @@ namespace DictionayFontGenerator
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
 
                             //output the line code
                             for (int p = 0; p < 8; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
 
                         for (int j = 0; j < 12; j++)
                         {
-                            byte header1 = 0x00;
+                            byte lineCode = 0x00;
                             //output the line code
                             for (int p = 8; p < 16; p++)
                             {
                                 //shift the line bits
-                                header1 = (byte)(header1 >> 1);
+                                lineCode = (byte)(lineCode >> 1);
                                 //set every bit one by one
                                 if (FontChar12x16.GetPixel(j, p).ToArgb() != Color.White.ToArgb())
                                 {
-                                    header1 |= 0x80;
+                                    lineCode |= 0x80;
                                 }
                             }
-                            OutFontFile.Write(string.Format("0x{0:X2},", header1));
+                            OutFontFile.Write(string.Format("0x{0:X2},", lineCode));
                         }
                         OutFontFile.Write("\r\n");
                     }
 
                 }
 
-                Log("Total 12x16 character count", TotalStrings12x16.ToString());
+                Log("Total 12x16 character count", TotalChars12x16.ToString());
                 OutFontFile.Write("\r\n};\r\n");
                 OutFontFile.Close();
                 #endregion
